@@ -1,0 +1,19 @@
+using Microsoft.Win32;
+using wpfcommon;
+using COMM = wpfcommon.globdefs;
+using CONSTR = wpfcommon.constrings;
+using GLOB = wpfcommon.glob;
+
+namespace wpfdialogs
+{
+    public partial class COST_LOG
+    {
+        /// <summary>
+        /// Base class Window comes from the markup's root element, not here.
+        /// </summary>
+        public COST_LOG()
+        {
+            InitializeComponent();
+        }
+    }
+}

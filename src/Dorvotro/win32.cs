@@ -1,0 +1,345 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using System.Windows.Automation.Provider;
+using Dorvotro;
+
+/// <summary>
+/// P/Invoke bindings for the OpenGL 1.1 and WGL entry points in opengl32.dll.
+/// </summary>
+public static class opengl32
+{
+	public const string LIBNAME = "opengl32.dll";
+	/// <summary>
+	/// Same value as GL_CULL_FACE.
+	/// </summary>
+	public const uint CULL_FACE = 0x0B44;
+	public const uint  GL_FRONT               =     0x0404;
+	public const uint  GL_BACK                =     0x0405;
+	public const uint GL_BLEND = 0x0BE2;               /* GetTarget */
+	public const uint GL_DEPTH_TEST = 0x0B71;          /* GetTarget */
+	public const uint GL_SRC_ALPHA = 0x0302;
+	public const uint GL_ONE_MINUS_SRC_ALPHA = 0x0303;
+	public const uint GL_NO_ERROR = 0;
+	public const uint GL_INVALID_ENUM = 0x0500;
+	public const uint GL_INVALID_VALUE = 0x0501;
+	public const uint GL_INVALID_OPERATION = 0x0502;
+	public const uint GL_DEPTH_BUFFER_BIT = 0x00000100;
+	public const uint GL_COLOR_BUFFER_BIT  =  0x00004000;
+	public const uint GL_CULL_FACE = 0x0B44;
+	public const uint GL_TEXTURE_2D = 0x0DE1;
+	public const uint GL_COMPILE_AND_EXECUTE = 0x1301;
+	public const uint GL_FILL = 0x1B02;                /* PolygonMode */
+	
+	[DllImport("opengl32.dll", EntryPoint="glClear")]
+	public static extern void glClear(uint mask);
+	
+	[DllImport("opengl32.dll")]
+	public static extern void glClearColor(float red, float green, float blue, float alpha);
+	
+	[DllImport("opengl32.dll", EntryPoint="glDisable")]
+	public static extern void glDisable(uint cap);
+  
+	[DllImport("opengl32.dll", EntryPoint="glEnable")]
+	public static extern void glEnable(uint cap);
+  
+	[DllImport("opengl32.dll", SetLastError=true)]
+	public static extern int glGetError();
+  
+ 
+	[DllImport("opengl32.dll")]
+	public static extern void glPushMatrix();
+  
+	[DllImport("opengl32.dll")]
+	public static extern void glPopMatrix();
+  
+  
+	[DllImport("opengl32.dll")]
+	public static extern void glFinish();
+  
+	[DllImport("opengl32.dll", EntryPoint="glNewList")]
+	public static extern void glNewList(uint list, uint mode);
+
+	[DllImport("opengl32.dll")]
+	public static extern void glEndList();
+  
+	[DllImport("opengl32.dll", EntryPoint="glGenLists")]
+	public static extern uint glGenLists(int range);
+
+	[DllImport("opengl32.dll")]
+	public static extern void glDeleteLists(uint list, int range);
+
+	[DllImport("opengl32.dll", SetLastError=true)]
+	public static extern IntPtr wglCreateContext(IntPtr hdc);
+	
+	[DllImport("opengl32.dll", CharSet = CharSet.Unicode)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool wglUseFontBitmapsW(IntPtr hdc, uint first, uint count, uint listbase); 
+
+	[DllImport("opengl32.dll", SetLastError=true)]
+	public static extern int wglMakeCurrent(IntPtr hdc, IntPtr hrc);
+	
+	
+	[DllImport("opengl32.dll", EntryPoint="glBlendFunc")]
+	public static extern void glBlendFunc(uint sfactor, uint dfactor);
+	
+	[DllImport("opengl32.dll", EntryPoint="glDrawBuffer")]
+	public static extern void glDrawBuffer(uint mode);
+  
+	[DllImport("opengl32.dll", EntryPoint="glPolygonMode")]
+	public static extern void glPolygonMode(uint face, uint mode);	
+	
+}
+
+public static class kernel32
+{
+	[DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+	public static extern IntPtr 
+		GetModuleHandle(string lpModuleName);
+}
+
+public static class Gdi32
+{
+ /// <summary>
+ /// Zero is also the default that a new PIXELFORMATDESCRIPTOR holds.
+ /// </summary>
+ public const byte  PFD_TYPE_RGBA =                       0;
+ /// <summary>
+ /// These flags are bit values and are combined with |.
+ /// </summary>
+ public const uint PFD_DOUBLEBUFFER = 0x00000001;
+ public const uint PFD_DRAW_TO_WINDOW = 0x00000004;
+ public const uint PFD_SUPPORT_OPENGL = 0x00000020;
+ public const sbyte PFD_MAIN_PLANE = 0;
+ 
+ public enum DeviceCap : int
+ {
+  /// <summary>
+  /// Logical pixels per inch along each axis; OpenGLHwnd divides these by 96 to get its scale.
+  /// </summary>
+  LOGPIXELSX = 88,
+  LOGPIXELSY = 90
+ }
+
+	[DllImport("gdi32.dll", SetLastError=true)]
+	public static extern int 
+		ChoosePixelFormat(IntPtr hDC, [In, MarshalAs(UnmanagedType.LPStruct)] PIXELFORMATDESCRIPTOR ppfd);
+
+	[DllImport("gdi32.dll", SetLastError=true)]
+	public static extern int 
+		SetPixelFormat(IntPtr hDC, int iPixelFormat, [In, MarshalAs(UnmanagedType.LPStruct)]PIXELFORMATDESCRIPTOR ppfd);
+
+	[DllImport("gdi32.dll", SetLastError=true)] 
+	public static extern int 
+		GetPixelFormat(IntPtr hDC);
+	
+	 [DllImport("gdi32.dll", SetLastError=true)] 
+	public static extern int 
+		DescribePixelFormat(IntPtr hDC, int iPixelFormat, uint nBytes, 
+						   [Out, MarshalAs(UnmanagedType.LPStruct)]PIXELFORMATDESCRIPTOR ppfd);
+						 
+	 [DllImport("gdi32.dll")]
+	public static extern IntPtr
+		GetStockObject(StockObjects fnObject);
+		
+	[DllImport("gdi32.dll", ExactSpelling=true, SetLastError=true)]
+	public static extern IntPtr 
+		SelectObject(IntPtr hdc, IntPtr hgdiobj);
+		
+	
+	[DllImport("gdi32.dll")]
+	public static extern int 
+		SwapBuffers(IntPtr hDC);
+	
+	[DllImport("gdi32.dll")]
+	public static extern int 
+		GetDeviceCaps(
+			IntPtr hdc, // handle to DC
+			int nIndex  // index of capability
+		);
+ 
+ public enum StockObjects : int
+	{
+		WHITE_BRUSH = 0,
+		LTGRAY_BRUSH = 1,
+		GRAY_BRUSH = 2,
+		DKGRAY_BRUSH = 3,
+		BLACK_BRUSH = 4,
+		NULL_BRUSH = 5,
+		/// <summary>
+		/// Alias with the same value as NULL_BRUSH.
+		/// </summary>
+		HOLLOW_BRUSH = NULL_BRUSH,
+		WHITE_PEN = 6,
+		BLACK_PEN = 7,
+		NULL_PEN = 8,
+		OEM_FIXED_FONT = 10,
+		ANSI_FIXED_FONT = 11,
+		ANSI_VAR_FONT = 12,
+		SYSTEM_FONT = 13,
+		DEVICE_DEFAULT_FONT = 14,
+		DEFAULT_PALETTE = 15,
+		SYSTEM_FIXED_FONT = 16,
+		DEFAULT_GUI_FONT = 17,
+		DC_BRUSH = 18,
+		DC_PEN = 19
+	}
+
+
+
+	/// <summary>
+	/// Mirrors the native PIXELFORMATDESCRIPTOR byte for byte, so the offsets must not change.
+	/// Total size is 40 bytes. It is a class, so LPStruct marshalling passes a pointer to it.
+	/// </summary>
+	[StructLayout(LayoutKind.Explicit)]
+	public class PIXELFORMATDESCRIPTOR
+	{
+	[FieldOffset(0)]
+		public       ushort    nSize;        //  0..2
+	[FieldOffset(2)]
+		public       ushort    nVersion;     //  2..2
+	[FieldOffset(4)]
+		public       uint  dwFlags;      //  4..4
+	[FieldOffset(8)]
+		public       byte     iPixelType;  //  8..1
+	[FieldOffset(9)]
+		public       byte     cColorBits;  //  9..1
+	[FieldOffset(10)]
+		public       byte     cRedBits;    // 10..1
+	[FieldOffset(11)]
+		public       byte     cRedShift;   // 11..1
+	[FieldOffset(12)]
+		public       byte     cGreenBits;  // 12..1
+	[FieldOffset(13)]
+		public       byte     cGreenShift; // 13..1
+	[FieldOffset(14)]
+		public       byte     cBlueBits;   // 14..1
+	[FieldOffset(15)]
+		public       byte     cBlueShift;  // 15..1
+	[FieldOffset(16)]
+		public       byte     cAlphaBits;  // 16..1
+	[FieldOffset(17)]
+		public       byte     cAlphaShift; // 17..1
+	[FieldOffset(18)]
+		public       byte     cAccumBits;  // 18..1
+	[FieldOffset(19)]
+		public       byte     cAccumRedBits; // 19..1
+	[FieldOffset(20)]
+		public       byte     cAccumGreenBits; // 20..1
+	[FieldOffset(21)]
+		public       byte     cAccumBlueBits; // 21..1
+	[FieldOffset(22)]
+		public       byte     cAccumAlphaBits; // 22..1
+	[FieldOffset(23)]
+		public       byte     cDepthBits;  // 23..1
+	[FieldOffset(24)]
+		public       byte     cStencilBits; // 24..1
+	[FieldOffset(25)]
+		public       byte     cAuxBuffers;  // 25..1
+	/// <summary>
+	/// Signed here, while the native field is unsigned; both are one byte wide, so the layout does
+	/// not change.
+	/// </summary>
+	[FieldOffset(26)]
+		public       sbyte     iLayerType;         // 26..1
+	[FieldOffset(27)]
+		public       byte     bReserved;          // 27..1
+	[FieldOffset(28)]
+		public       uint  dwLayerMask;        // 28..4
+	[FieldOffset(32)]
+		public       uint  dwVisibleMask;      // 32..4
+	[FieldOffset(36)]
+		public       uint  dwDamageMask;       // 36..4
+	};
+}
+
+internal static class Constants 
+{
+	public const double FONT_HEIGHT_FACTOR = 0.80;
+}
+
+namespace Dorvotro
+{
+	/// <summary>
+	/// Contract for a dialog manager. Target pages, data grids and draw areas are identified by the
+	/// WPF control passed in.
+	/// </summary>
+	public interface IDlgmgr
+	{
+		bool define_dialog_target(UserControl p_target_page, string p_dialog_name, string[] p_control_map);
+		bool cancel_dialog_on_target(UserControl p_target_page);
+		
+		bool notify_dialog_on_target(UserControl p_target_page, 
+			string p_string_param, int p_int_1_param, int p_int_2_param, 
+			out string p_result);
+			
+		void set_other_window_loaded_callback(Other_window_loaded_delegate p_other_window_loaded);
+		void set_get_persistent_data_callback(Get_persistent_data p_get_persistent_data);
+		void set_set_persistent_data_callback(Set_persistent_data p_set_persistent_data);
+		void setup_result_callback(Dialog_result_delegate p_dialog_result_callback);
+		void get_result_callback_id(Dialog_result_delegate p_result_callback, ref int p_callback_id);
+		
+		
+		object create_tag_data(FrameworkElement p_dlg_control);		
+		
+		/// <summary>
+		/// Both the window style and the close handler may be omitted; they default to null.
+		/// </summary>
+		void show_as_native_dialog(UserControl p_user_control, Style p_window_style = null, Native_dialog_close_callback p_close_handler = null);
+		void set_native_dialog_title(UserControl p_user_control, string p_title);
+		void set_native_dialog_result(UserControl p_user_control, bool? p_result);
+		void close_native_dialog(UserControl p_user_control);
+		
+		bool reset_datagrid(DataGrid p_datagrid, string p_column_labels, int p_color_icon_flags);
+		bool set_datagrid_column_colors(DataGrid p_datagrid, string p_column_colors);
+		bool set_one_datagrid_row(DataGrid p_datagrid, int p_row_num, string p_row_text, 
+									int p_set_row_flags, int p_val_color_icon_1, int p_val_color_icon_2);
+		int get_datagrid_selected_item_index(object p_selected_item);
+		
+		/// <summary>
+		/// Reports the draw area's size through the out parameters.
+		/// </summary>
+		bool draw_area_start_draw(Canvas p_draw_area, out int p_area_size_x, out int p_area_size_y);
+		bool draw_area_batch(Canvas p_draw_area, string p_draw_batch_param);
+		bool draw_area_end_draw(Canvas p_draw_area);
+		bool draw_area_add_image(Canvas p_draw_area, string p_image_name, 
+								int p_pict_x, int p_pict_y, int p_width, int p_height, int p_flags);
+	}
+	
+	public delegate int Dialog_result_delegate(int p_status, string p_result_string, int p_result_int);
+	public delegate int Set_persistent_data(string p_data_key, string p_data_value, bool p_flush_later);
+	public delegate int Get_persistent_data(string p_data_key, out string p_data_value);
+	public delegate bool Other_window_loaded_delegate();
+	
+	public delegate void Native_dialog_close_callback();
+}
+
+namespace wpfdialogs
+{
+	[Flags]
+	public enum Retarget_flags: int 
+	{
+		k_all_target_controls = 1,
+	}
+	
+	public enum Context_menu_state: int
+	{
+		/// <summary>
+		/// -1 stays apart from the valid states, which start at 0.
+		/// </summary>
+		k_undefined = -1,
+		k_is_private = 0,
+		k_is_from_resource = 1,
+	}
+}
+
+public delegate bool Element_callback(FrameworkElement p_element);
+
+/// <summary>
+/// Receives a one-character command along with the numbers collected for it and an optional text
+/// argument.
+/// </summary>
+public delegate void Draw_command_callback(char p_command, double[] p_number_stack, string p_text);

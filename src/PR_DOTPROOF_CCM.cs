@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using MessageBoxGen;
+
+namespace wpfdialogs
+{
+  /// <summary>
+  /// Interaction logic for PR_DOTPROOF_CCM.xaml
+  /// </summary>
+  public partial class PR_DOTPROOF_CCM : Window
+  {
+    public PR_DOTPROOF_CCM()
+    {
+      // Sliders, text boxes and scroll bars are null until InitializeComponent runs.
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,14 @@
+namespace wpfdialogs
+{
+  using System.Windows;
+  using System.Windows.Controls;
+  using wpfcommon;
+  public partial class PR_DP_CERTIFICATION_LITE : UserControl
+  {
+    public PR_DP_CERTIFICATION_LITE()
+    {
+      // Builds the content defined in XAML. Named elements stay null until this runs.
+      InitializeComponent();
+    }
+  }
+}

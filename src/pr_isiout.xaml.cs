@@ -1,0 +1,14 @@
+namespace wpfdialogs
+{
+  using System.Windows;
+  using System.Windows.Controls;
+  using wpfcommon;
+  public partial class PR_ISIOUT : UserControl
+  {
+    public PR_ISIOUT()
+    {
+      // Loads the markup layout. Code that uses named controls must come after this call.
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,14 @@
+namespace wpfdialogs
+{
+  using System.Windows;
+  using System.Windows.Controls;
+  using wpfcommon;
+  public partial class PR_QRESOUT : UserControl
+  {
+    public PR_QRESOUT()
+    {
+      // Must run first in the constructor so that the fields declared in XAML exist before use.
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,17 @@
+namespace wpfdialogs
+{
+  using System.Windows;
+  using System.Windows.Controls;
+
+  using wpfcommon;
+
+  public partial class SETUP_WIZ_QRESOUT : UserControl
+  {
+    public SETUP_WIZ_QRESOUT()
+    {
+      // Creates the control tree from XAML. Bindings and handlers declared in the markup are not
+      // attached before this.
+      InitializeComponent();
+    }
+  }
+}
