@@ -1,8 +1,4 @@
 using Microsoft.Win32;
-using wpfcommon;
-using COMM = wpfcommon.globdefs;
-using CONSTR = wpfcommon.constrings;
-using GLOB = wpfcommon.glob;
 
 namespace wpfdialogs
 {

@@ -1,10 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CONSTR = wpfcommon.constrings;
-using GLOB = wpfcommon.glob;
-using CONSTP = wpfcommon.constrings.PARAMS;
-using COMM = wpfcommon.globdefs;
-using wpfcommon;
 
 namespace wpfdialogs
 {

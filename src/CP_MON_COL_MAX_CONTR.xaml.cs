@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CONSTR = wpfcommon.constrings;
-using GLOB = wpfcommon.glob;
-using COMM = wpfcommon.globdefs;
-using CONSTP = wpfcommon.constrings.PARAMS;
 
 namespace wpfdialogs
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using wpfcommon;
-using COMM = wpfcommon.globdefs;
-using CONSTR = wpfcommon.constrings;
 
 namespace wpfdialogs
 {

@@ -1,8 +1,4 @@
 using System.Windows.Controls;
-using CONSTR = wpfcommon.constrings;
-using GLOB = wpfcommon.glob;
-using COMM = wpfcommon.globdefs;
-using CONSTP = wpfcommon.constrings.PARAMS;
 
 namespace wpfdialogs
 {

@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
-using wpfcommon;
 
 namespace wpfdialogs {
   public partial class INK_LIMIT_NCLR5_DETAIL_DLG : System.Windows.Window {

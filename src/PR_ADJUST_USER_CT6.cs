@@ -1,5 +1,4 @@
 using System.Windows;
-using MessageBoxGen;
 
 namespace wpfdialogs
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.TextFormatting;
-using MapFiles;
-using MessageBoxGen;
 using Microsoft.Win32;
 
 namespace wpfdialogs

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using MapFiles;
-using MessageBoxGen;
 using Microsoft.Win32;
 
 

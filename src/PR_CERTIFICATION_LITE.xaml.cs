@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using wpfcommon;
 using System.Windows;
 
 namespace wpfdialogs

@@ -1,6 +1,3 @@
-using GlobalSpace;
-using MapFiles;
-using MessageBoxGen;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;

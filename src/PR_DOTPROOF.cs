@@ -1,4 +1,3 @@
-using MessageBoxGen;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Security.Policy;
-using wpfcommon;
 
 namespace wpfdialogs
 {

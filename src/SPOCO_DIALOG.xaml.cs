@@ -10,7 +10,6 @@
    using System.Windows.Media;
    using System.Windows.Threading;
    using Forms=System.Windows.Forms;
-   using wpfcommon;
    using WinDevice  = System.Windows.Forms.Control;
    using WinPoint   = System.Drawing.Point;
    using WinSize    = System.Drawing.Size;
@@ -28,7 +27,6 @@
    using static System.StringComparison;
    using static System.Windows.Visibility;
 
-   using static wpfcommon.qtrg;
 
 using Microsoft.Web.WebView2.Core;
 

@@ -3,7 +3,6 @@
    using System.IO;
    using System.Windows;
    using System.Windows.Forms;
-   using wpfcommon;
 
    using Forms=System.Windows.Forms;
    using WpfPoint=System.Windows.Point;
@@ -17,7 +16,6 @@
    using static System.Windows.Forms.MessageBoxDefaultButton;
    using static System.Windows.Forms.MessageBoxIcon;
    using static System.Windows.MessageBoxResult;
-   using static wpfcommon.qtrg;
 
    namespace wpfdialogs
    {

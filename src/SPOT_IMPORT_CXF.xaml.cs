@@ -4,7 +4,6 @@
    using WpfImage=System.Windows.Controls.Image;
 
    using static System.Windows.Visibility;
-   using static wpfcommon.modvars;
 
    namespace wpfdialogs
    {

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using wpfcommon;
-using SVGImage.SVG;
 
 namespace wpfdialogs
 {

@@ -10,8 +10,6 @@ using System.Windows.Markup;
 using System.Linq;
 using Dorvotro;
 
-using static wpfcommon.Ide_utils;
-using static wpfcommon.Dwpanel_utils;
 
     public class Dlgmgr_common
     {

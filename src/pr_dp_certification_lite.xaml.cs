@@ -2,7 +2,6 @@ namespace wpfdialogs
 {
   using System.Windows;
   using System.Windows.Controls;
-  using wpfcommon;
   public partial class PR_DP_CERTIFICATION_LITE : UserControl
   {
     public PR_DP_CERTIFICATION_LITE()

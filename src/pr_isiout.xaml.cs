@@ -2,7 +2,6 @@ namespace wpfdialogs
 {
   using System.Windows;
   using System.Windows.Controls;
-  using wpfcommon;
   public partial class PR_ISIOUT : UserControl
   {
     public PR_ISIOUT()

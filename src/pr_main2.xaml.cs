@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Printing;
 using System.ComponentModel.Design;
 
-using wpfcommon;
 
 namespace wpfdialogs
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using System.Printing;
 using System.ComponentModel.Design;
 
-using wpfcommon;
 
 namespace wpfdialogs
 {

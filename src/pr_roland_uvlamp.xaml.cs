@@ -3,7 +3,6 @@ namespace wpfdialogs
   using System.Windows;
   using System.Windows.Controls;
 
-  using wpfcommon;
 
   public partial class PR_ROLAND_UVLAMP : Window
   {

@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using System.Windows.Media.Effects;
 using Microsoft.Win32;
 
-using wpfcommon;
 
 namespace wpfdialogs
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using wpfcommon;
 namespace wpfdialogs
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using wpfcommon;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
 

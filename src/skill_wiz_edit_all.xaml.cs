@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Win32;
-using wpfcommon;
 
 namespace wpfdialogs
 {
