@@ -50,7 +50,11 @@ namespace wpfdialogs
 		HOST_ID           = 0x00000002,
 		LISTBOX_ID        = 0x00000001,
 		
-		VK_TAB            = 9;
+		VK_TAB            = 9,
+		
+		MK_SHIFT          = 0x0004,
+		MK_CONTROL        = 0x0008,
+		MK_ALT            = 0x0020;
 	//========================================
 	public uint get_font_offset()
 	{

@@ -256,6 +256,194 @@ public static class Gdi32
 	};
 }
 
+/// <summary>
+/// P/Invoke bindings for the user32.dll window, menu, monitor and message box calls that the
+/// dialogs and OpenGLHwnd make.
+/// </summary>
+public static class Win32
+{
+	public const int WM_PAINT = 0x000F;
+	public const int WM_KEYDOWN = 0x0100;
+	public const int WM_MOUSEMOVE = 0x0200;
+	public const int WM_LBUTTONDOWN = 0x0201;
+	public const int WM_MOUSEWHEEL = 0x020A;
+	
+	public const int GWL_STYLE = -16;
+	public const uint SC_CLOSE = 0xF060;
+	
+	public const uint SWP_NOSIZE = 0x0001;
+	public const uint SWP_NOMOVE = 0x0002;
+	public const uint SWP_NOZORDER = 0x0004;
+	public const uint SWP_NOACTIVATE = 0x0010;
+	public const uint SWP_FRAMECHANGED = 0x0020;
+	public const uint SWP_NOOWNERZORDER = 0x0200;
+	public const uint SWP_NOSENDCHANGING = 0x0400;
+	
+	public enum SystemMenuHandler : uint
+	{
+		SC_CLOSE = 0xF060
+	}
+	
+	public enum MenuFlags : uint
+	{
+		MF_BYCOMMAND = 0x0000,
+		MF_DISABLED = 0x0002
+	}
+	
+	public delegate IntPtr WndProc(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+	
+	[StructLayout(LayoutKind.Sequential)]
+	public struct RECT
+	{
+		public int Left;
+		public int Top;
+		public int Right;
+		public int Bottom;
+		
+		public int Width
+		{
+			get { return Right - Left; }
+		}
+		
+		public int Height
+		{
+			get { return Bottom - Top; }
+		}
+	}
+	
+	[StructLayout(LayoutKind.Sequential)]
+	public struct POINT
+	{
+		public int X;
+		public int Y;
+	}
+	
+	/// <summary>
+	/// The Unicode MONITORINFOEX; Init must set Size before the struct goes to GetMonitorInfo.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+	public struct MONITORINFOEX
+	{
+		public int Size;
+		public RECT Monitor;
+		public RECT WorkArea;
+		public uint Flags;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string DeviceName;
+		
+		public void Init()
+		{
+			Size = Marshal.SizeOf(typeof(MONITORINFOEX));
+		}
+	}
+	
+	/// <summary>
+	/// Mirrors the native WNDCLASSW field by field; the delegate in lpfnWndProc is passed as a
+	/// function pointer, so its owner must keep it alive while the class is registered.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+	public struct WNDCLASS
+	{
+		public uint style;
+		public WndProc lpfnWndProc;
+		public int cbClsExtra;
+		public int cbWndExtra;
+		public IntPtr hInstance;
+		public IntPtr hIcon;
+		public IntPtr hCursor;
+		public IntPtr hbrBackground;
+		public string lpszMenuName;
+		public string lpszClassName;
+	}
+	
+	[DllImport("user32.dll")]
+	public static extern IntPtr DefWindowProcW(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+	
+	[DllImport("user32.dll", SetLastError=true, CharSet = CharSet.Unicode)]
+	public static extern ushort RegisterClassW(ref WNDCLASS lpWndClass);
+	
+	/// <summary>
+	/// lpCursorName takes a system cursor id such as 32512 (IDC_ARROW), as MAKEINTRESOURCE would.
+	/// </summary>
+	[DllImport("user32.dll", EntryPoint="LoadCursorW")]
+	public static extern IntPtr LoadCursor(IntPtr hInstance, int lpCursorName);
+	
+	/// <summary>
+	/// lpParam is an int, so callers can pass a literal 0 for no creation data.
+	/// </summary>
+	[DllImport("user32.dll", EntryPoint="CreateWindowExW", SetLastError=true, CharSet = CharSet.Unicode)]
+	public static extern IntPtr CreateWindowEx(uint dwExStyle, string lpClassName, string lpWindowName,
+		uint dwStyle, int x, int y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu,
+		IntPtr hInstance, int lpParam);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	public static extern IntPtr GetDC(IntPtr hWnd);
+	
+	[DllImport("user32.dll")]
+	public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	public static extern IntPtr SetFocus(IntPtr hWnd);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool DestroyWindow(IntPtr hWnd);
+	
+	[DllImport("user32.dll")]
+	public static extern IntPtr GetSystemMenu(IntPtr hWnd, [MarshalAs(UnmanagedType.Bool)] bool bRevert);
+	
+	[DllImport("user32.dll")]
+	public static extern uint GetMenuState(IntPtr hMenu, uint uId, uint uFlags);
+	
+	[DllImport("user32.dll", EntryPoint="ModifyMenuW", CharSet = CharSet.Unicode)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool ModifyMenu(IntPtr hMnu, uint uPosition, uint uFlags, UIntPtr uIDNewItem, string lpNewItem);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool GetCursorPos(out POINT lpPoint);
+	
+	[DllImport("user32.dll")]
+	public static extern IntPtr WindowFromPoint(POINT Point);
+	
+	[DllImport("user32.dll", EntryPoint="SendMessageW")]
+	public static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
+	
+	[DllImport("user32.dll")]
+	public static extern IntPtr GetActiveWindow();
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	public static extern IntPtr SetActiveWindow(IntPtr hWnd);
+	
+	[DllImport("user32.dll")]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool EnableWindow(IntPtr hWnd, [MarshalAs(UnmanagedType.Bool)] bool bEnable);
+	
+	[DllImport("user32.dll", EntryPoint="GetWindowLongW", SetLastError=true)]
+	public static extern int GetWindowLong(IntPtr hWnd, int nIndex);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	public static extern IntPtr GetWindow(IntPtr hWnd, uint uCmd);
+	
+	[DllImport("user32.dll", SetLastError=true)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
+	
+	[DllImport("user32.dll")]
+	public static extern IntPtr MonitorFromWindow(IntPtr hwnd, uint dwFlags);
+	
+	[DllImport("user32.dll", EntryPoint="GetMonitorInfoW", CharSet = CharSet.Unicode)]
+	[return: MarshalAs(UnmanagedType.Bool)]
+	public static extern bool GetMonitorInfo(IntPtr hMonitor, ref MONITORINFOEX lpmi);
+	
+	[DllImport("user32.dll", EntryPoint="MessageBoxW", SetLastError=true, CharSet = CharSet.Unicode)]
+	public static extern int MessageBox(HandleRef hWnd, string lpText, string lpCaption, int uType);
+}
+
 internal static class Constants 
 {
 	public const double FONT_HEIGHT_FACTOR = 0.80;
