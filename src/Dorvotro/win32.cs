@@ -503,6 +503,169 @@ namespace Dorvotro
 	public delegate bool Other_window_loaded_delegate();
 	
 	public delegate void Native_dialog_close_callback();
+	
+	/// <summary>
+	/// The host's event handler: it gets every user action as a numbered event with the control's
+	/// user data and two values, and its answer is used where an event can be handled or refused.
+	/// </summary>
+	public delegate bool On_event(IntPtr p_ctx, wpfdialogs.Wpf_events p_event, IntPtr p_user_data,
+		int p_param_1, int p_param_2);
+	public delegate void On_notify(IntPtr p_ctx, wpfdialogs.Wpf_events p_event, string p_text, int p_value,
+		out string p_result);
+	public delegate int Datagrid_sort_cb(int p_row_x, int p_row_y, IntPtr p_context, int p_column);
+	public delegate void On_get_ok_done(IntPtr p_done_callback, IntPtr p_context, int p_result);
+	public delegate void Dispatch_on_thread(IntPtr p_routine, IntPtr p_ctx, IntPtr p_parameter);
+	
+	/// <summary>
+	/// How the native host calls the dialog manager: dialogs, controls, tabs and timers are named
+	/// by the integer handles the manager hands out.
+	/// </summary>
+	public interface IWpf_dtbmgr
+	{
+		bool add_localization(string p_uid_name, string p_translation);
+		bool start_language_check(string p_orig_lang_file, string p_updated_lang_file,
+			string p_assembly_name, string p_dialog_namespace);
+		bool language_file_line(string p_line_contents, int p_status, string p_msg_file_name,
+			int p_line_number);
+		bool finish_language_check();
+		bool create_dialog(string p_dialog_name, On_event p_event_callback, On_notify p_notify_callback,
+			IntPtr p_event_ctx, IntPtr p_owner_hwnd, out int p_return_object_id);
+		bool create_user_control(string p_control_name, int p_dialog_resource_id, string p_dialog_title,
+			out int p_return_object_id);
+		bool check_field_names(string p_dialog_name, string[] p_dtb_names, bool[] p_dtb_exists);
+		bool set_tooltip(int p_dlg_control_id, string p_tooltip_string);
+		int find_field(int p_dialog_resource_id, string p_field_name, int p_tab_item_id);
+		bool set_user_data(int p_dlg_control_id, int p_value);
+		bool get_navigation_uri(int p_dialog_resource_id, out string p_uri);
+		bool set_cancel_navigation(int p_dialog_resource_id, bool p_value);
+		bool get_text_value(int p_dlg_control_id, out string p_contents);
+		int get_button_value(int p_dlg_control_id);
+		int get_expander_value(int p_dlg_control_id);
+		int get_user_data(int p_dlg_control_id);
+		bool set_text(int p_dlg_control_id, string p_text, int p_flags);
+		bool set_button_value(int p_dlg_control_id, int p_other_dlg_control_id, int p_button_value);
+		bool set_expander_value(int p_dlg_control_id, int p_expander_value);
+		void set_control_context_menu(int p_dlg_control_id, string p_ctx_menu_name);
+		void set_ctx_menu_info(int p_dlg_control_id, string p_ctx_menu_name, int p_ctx_menu_disables,
+			int p_ctx_menu_check_marks);
+		bool is_visible(int p_dialog_resource_id);
+		bool show_dialog(int p_dialog_resource_id, int p_show_flags);
+		void hide_dialog(int p_dialog_resource_id);
+		bool is_control_enabled(int p_dlg_control_id);
+		bool enable_control(int p_dlg_control_id, int p_sensitive);
+		bool is_control_visible(int p_dlg_control_id);
+		bool show_control(int p_dlg_control_id, int p_show);
+		void dispatch_on_thread(int p_dialog_resource_id, Dispatch_on_thread p_delegate, IntPtr p_routine,
+			IntPtr p_callback_ctx, IntPtr p_parameter, bool p_wait_for_completion);
+		void set_field_bold_font(int p_dlg_control_id, int p_font_height);
+		void set_cancel_dlg_enabled(int p_dialog_resource_id, bool p_enabled);
+		void set_window_title(int p_dialog_resource_id, string p_title_desc);
+		void set_window_icon(int p_dialog_resource_id, string p_icon_name);
+		bool get_control_type(int p_dlg_control_id, out string p_control_type);
+		void init_drawing_area(int p_dlg_control_id, bool p_allow_context_menu, out int p_area_size_x,
+			out int p_area_size_y);
+		void draw_area_3d_start_draw(int p_dlg_control_id, out int p_area_size_x, out int p_area_size_y);
+		void draw_area_3d_end_draw(int p_dlg_control_id);
+		uint get_opengl_font_offset(int p_dlg_control_id);
+		bool draw_area_start_draw(int p_dlg_control_id, out int p_area_size_x, out int p_area_size_y);
+		bool draw_area_end_draw(int p_dlg_control_id);
+		bool draw_area_batch(int p_drawing_area_id, string p_draw_batch_param);
+		void draw_area_add_image(int p_drawing_area_id, string p_image_name, int p_pict_x, int p_pict_y,
+			int p_width, int p_height, int p_flags);
+		void draw_area_add_mem_image(int p_drawing_area_id, int p_pict_x, int p_pict_y, int p_width,
+			int p_height, IntPtr p_image_data, int p_image_data_width, int p_image_x, int p_image_y,
+			int p_image_width, int p_image_height, int p_image_angle, int p_flags, string p_image_name);
+		void draw_area_add_image_file(int p_drawing_area_id, string p_file_name, int p_pict_x, int p_pict_y,
+			int p_width, int p_height, int p_flags);
+		bool get_text_size(int p_drawing_area_id, int p_font_height, string p_text, out int p_size_x,
+			out int p_size_y);
+		bool get_bitmap_data(string p_bitmap_name, out int p_bitmap_width, out int p_bitmap_height,
+			out int p_bitmap_bits_per_pixel, out byte[] p_bitmap_data);
+		bool get_files_dropped_list(int p_dialog_resource_id, out string[] p_files_dropped);
+		bool get_help_page_name(int p_dialog_resource_id, out string p_help_page_name);
+		int do_remote_communication(string p_remote_display_id, int p_function_code);
+		void return_dialog_result(int p_status, string p_result_string, int p_result_int);
+		void return_dialog_result_to_id(int p_object_id, int p_status, string p_result_string,
+			int p_result_int);
+		void out_message(string p_message);
+		bool get_ok(string p_message, int p_flags, out int p_result);
+		void get_ok_modeless(string p_message, int p_flags, On_get_ok_done p_net_callback,
+			IntPtr p_done_callback, IntPtr p_context);
+		void begin_wait_cursor();
+		void end_wait_cursor();
+		void sort_datagrid(int p_dlg_control_id, int p_column, Datagrid_sort_cb p_sort_cb, IntPtr p_context);
+		void reset_tabcontrol(int p_dlg_control_id);
+		void reset_datagrid(int p_dlg_control_id, string p_column_labels, int p_color_icon_flags);
+		void set_datagrid_column_colors(int p_dlg_control_id, string p_column_colors);
+		void set_datagrid_row_colors(int p_dlg_control_id, int p_row_num, string p_colors_info);
+		void set_one_datagrid_row(int p_dlg_control_id, int p_row_num, string p_row_text,
+			int p_set_row_flags, int p_val_color_icon_1, int p_val_color_icon_2);
+		void set_one_combobox_row(int p_dlg_control_id, int p_row_num, string p_row_text, int p_is_disabled,
+			int p_rgb);
+		int get_combobox_desc_index(int p_dlg_control_id, string p_item_desc);
+		bool get_combobox_sel(int p_dlg_control_id, out string p_contents);
+		void get_combobox_sel_index(int p_dlg_control_id, out int index);
+		void set_combobox_sel_index(int p_dlg_control_id, int index);
+		void set_combobox_item(int p_dlg_control_id, string p_value);
+		void set_combobox_item_enables(int p_dlg_control_id, int p_list_enabled_state);
+		void set_slider_range(int p_dlg_control_id, int low, int high);
+		void set_slider_gradient(int p_dlg_control_id, int p_red_st, int p_green_st, int p_blue_st,
+			int p_red_sp, int p_green_sp, int p_blue_sp);
+		double get_slider_client_width(int p_dlg_control_id);
+		void set_slider_ticfreq(int p_dlg_control_id, int ticfreq);
+		int get_rangecontrol_value(int p_dlg_control_id);
+		void set_slider_value(int p_dlg_control_id, int value);
+		void set_rangecontrol_value(int p_dlg_control_id, int value);
+		int get_datagrid_sel_index(int p_dlg_control_id);
+		bool is_datagrid_row_selected(int p_dlg_control_id, int p_row_num);
+		void select_datagrid_row(int p_dlg_control_id, int p_row_num, bool p_selected);
+		void datagrid_scroll_into_view(int p_dlg_control_id, int p_row_num);
+		void clear_datagrid(int p_dlg_control_id);
+		int get_tab_index(int p_dlg_control_id, int p_tab_object_id);
+		int get_tab_selected_index(int p_dlg_control_id);
+		bool get_tab_title_name(int p_dlg_control_id, int p_tab_object_id, out string p_tab_title);
+		bool set_tab_title_name(int p_dlg_control_id, int p_tab_object_id, string p_tab_title);
+		bool get_window_title(int p_dlg_control_id, out string p_window_title);
+		bool set_tab_index(int p_dlg_control_id, int index);
+		bool get_translation(string p_uid_name, out string p_translation);
+		void add_tab(int p_dialog_resource_id, int p_control_id, int p_insert_index, bool p_hide_tab_headers);
+		void remove_tab(int p_dlg_resource_id, int p_tab_object_id);
+		void get_foreground_color(int p_dlg_control_id, out byte p_transp, out byte p_red, out byte p_green,
+			out byte p_blue);
+		void set_foreground_color(int p_dlg_control_id, int p_red, int p_green, int p_blue);
+		void get_window_pos(int p_dialog_resource_id, out int p_pos_x, out int p_pos_y, out int p_size_x,
+			out int p_size_y);
+		void set_window_pos(int p_dialog_resource_id, int p_pos_x, int p_pos_y, int p_size_x, int p_size_y);
+		int set_fullscreen(int p_dialog_resource_id, string p_monitor_name);
+		void start_timer(int p_dialog_resource_id, int p_milli_seconds, int p_timer_id);
+		void stop_timer(int p_dialog_resource_id, int p_timer_id);
+		void stop_all_timers(int p_dialog_resource_id);
+		bool set_focus_and_select(int p_dlg_control_id);
+		void get_shape_fill(int p_dlg_control_id, out byte p_red, out byte p_green, out byte p_blue);
+		void set_shape_fill(int p_dlg_control_id, byte red, byte green, byte blue);
+		void set_webbrowser_source(int p_dlg_control_id, string p_uri);
+		void set_window_top_most(int p_dialog_resource_id, bool p_top_most);
+		void bring_window_to_foreground(int p_dialog_resource_id);
+		void set_debug_show_dialog_name(bool p_show_dialog_name);
+		void set_app_name(string p_app_name, string p_dialog_namespace, string p_wpf_override_assembly,
+			string p_dialog_icon_override, out string p_error_msg);
+		void simulate_button(int p_dialog_resource_id, int p_button);
+		bool get_persistent_data(string p_data_key, out string p_data_value, out int p_error_code);
+		bool set_persistent_data(string p_data_key_value, int p_flush_later, out int p_error_code);
+	}
+	
+	/// <summary>
+	/// Keeps the dialog manager made last, for code that has no handle on it.
+	/// </summary>
+	public static class Dlgmgr
+	{
+		public static IDlgmgr m_this_dlgmgr;
+		
+		public static void set_this_dlgmgr(IDlgmgr p_dlgmgr)
+		{
+			m_this_dlgmgr = p_dlgmgr;
+		}
+	}
 }
 
 namespace wpfdialogs
@@ -521,6 +684,49 @@ namespace wpfdialogs
 		k_undefined = -1,
 		k_is_private = 0,
 		k_is_from_resource = 1,
+	}
+	
+	/// <summary>
+	/// The events sent to the host through On_event and On_notify.
+	/// </summary>
+	public enum Wpf_events: int
+	{
+		k_button_tag,
+		k_button_goto_field,
+		k_button_state_changed,
+		k_button_reset_items,
+		k_text_changed_tag,
+		k_range_control_tag,
+		k_ok_combo,
+		k_cancel_dialog,
+		k_help_requested,
+		k_list_selchanged,
+		k_list_dblclicked,
+		k_delete,
+		k_dgrid_sort,
+		k_ctxmenu_query,
+		k_ctxmenu_command,
+		k_opengl_lmousedown,
+		k_opengl_lmouseup,
+		k_opengl_mouse_move,
+		k_opengl_mouse_leave,
+		k_opengl_mouse_wheel,
+		k_opengl_paint,
+		k_opengl_keydown,
+		k_drag_area_lmousedown,
+		k_drag_area_lmouseup,
+		k_drag_area_mouse_move,
+		k_size_changed,
+		k_tabselection_changed,
+		k_navigation_starting,
+		k_timer_notify,
+		k_window_moved,
+		k_file_dropped,
+		WPF_TOOLTIP,
+		WPF_SELECTION_DISCONNECT,
+		WPF_CONFIRM,
+		WPF_POPDOWN_PROCESS,
+		WPF_NOTIFY_TARGET,
 	}
 }
 
