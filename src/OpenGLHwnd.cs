@@ -97,7 +97,7 @@ namespace wpfdialogs
 		if ( Win32.RegisterClassW(ref m_wnd_class) == 0 )
 		{
 			error = Marshal.GetLastWin32Error();
-			if (Marshal.GetLastWin32Error() != 1410 ) // 1410=ERROR_CLASS_ALREADY_EXISTS
+			if (Marshal.GetLastWin32Error() == 1410 ) // 1410=ERROR_CLASS_ALREADY_EXISTS
 				error = 0;
 		}
 		
