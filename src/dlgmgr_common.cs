@@ -950,7 +950,9 @@ using Dorvotro;
                 }
             }
             // Sends the last command, which is not followed by a letter that would trigger the
-            // send.
+            // send. Its last number ends here, so a pending sign applies to it as well.
+            if (had_minus)
+                p_data_array[data_index] *= -1;
             if (command != ' ')
                 p_draw_command(command,p_data_array,str_arg);
 
