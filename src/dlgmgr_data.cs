@@ -68,7 +68,7 @@ using wpfdialogs;
     {
         public Cursor m_default_cursor;
         public Cursor m_current_cursor;
-        public List<Cursor_area> m_cursor_area_list;
+        public List<Cursor_area> m_cursor_area_list = new List<Cursor_area>();
     }
 
     // One area of a draw area with its own resize cursors, bounds inclusive
