@@ -903,6 +903,7 @@ namespace wpfdialogs
         if( retarget_index >= 0 )
         {
             return_object = new Wpf_dialog_resource();
+            return_object.m_app_name = m_app_name;
             return_object.retarget_dialog( m_retarget_list[retarget_index], p_event_callback, p_notify_callback, p_event_ctx );
             return_object.m_wpf_dialog_handle = new_handle_for_object( return_object );
             return return_object;
