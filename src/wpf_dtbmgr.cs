@@ -3075,6 +3075,7 @@ namespace wpfdialogs
             datagrid_data.m_default_row_colors_sel = null;
             datagrid_data.m_default_row_back_colors = null;
             datagrid_data.m_default_row_back_colors_sel = null;
+            datagrid_data.m_default_row_font_weights = null;
 
             if( (p_color_icon_flags & 0x0040) != 0 )    //  allow multiple
             {
@@ -3300,6 +3301,7 @@ namespace wpfdialogs
         data_grid_data.m_default_row_colors_sel = null;
         data_grid_data.m_default_row_back_colors = null;
         data_grid_data.m_default_row_back_colors_sel = null;
+        data_grid_data.m_default_row_font_weights = null;
 
         string[] param_rows = p_column_colors.Split( new char[] { '\f' } );
 
