@@ -4083,7 +4083,7 @@ namespace wpfdialogs
         int return_value = -1;
         if( datagrid != null )
         {
-            return_value = datagrid.SelectedIndex;
+            return_value = get_datagrid_selected_item_index( datagrid.SelectedItem );
         }
         return return_value;
     }
