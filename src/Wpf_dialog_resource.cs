@@ -629,10 +629,12 @@ namespace wpfdialogs
                     // a wParam of 0xFF880000 (delta -120, no keys) splits into 0 and -120 and
                     // packs back to 0xFF880000. So the host gets wParam as the first value and
                     // lParam as the second, whatever the local names say.
-                    short xunk = (short)((wParam.ToInt32()) & 0xFFFF);
-                    short yunk = (short)((wParam.ToInt32() >> 16) & 0xFFFF);
-                    short x = (short)((lParam.ToInt32()) & 0xFFFF);
-                    short y = (short)((lParam.ToInt32() >> 16) & 0xFFFF);
+                    int wparam_low = unchecked((int)wParam.ToInt64());
+                    int lparam_low = unchecked((int)lParam.ToInt64());
+                    short xunk = (short)((wparam_low) & 0xFFFF);
+                    short yunk = (short)((wparam_low >> 16) & 0xFFFF);
+                    short x = (short)((lparam_low) & 0xFFFF);
+                    short y = (short)((lparam_low >> 16) & 0xFFFF);
 
                     int mouse_xy = (xunk & 0xFFFF) | (yunk << 16);
                     int nScrollCode = (x & 0xFFFF) | (y << 16);
