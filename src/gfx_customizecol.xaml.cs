@@ -11,6 +11,7 @@ namespace wpfdialogs
 	{
 		public GFX_CUSTOMIZECOL()
 		{
+			this.InitializeComponent();
 		}
 	}
 }
