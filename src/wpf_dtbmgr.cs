@@ -2564,7 +2564,8 @@ namespace wpfdialogs
             Image image = p_draw_area.Resources[ p_image_name ] as Image;
             if( image != null )
             {
-                Image new_image = image;
+                //  Each add shows its own copy of the resource image: an element has one parent.
+                Image new_image = new Image() { Source = image.Source };
                 if( (p_flags & 0x1) == 0 )
                 {
                     image.Stretch = new_image.Stretch = Stretch.Fill;
@@ -2573,11 +2574,11 @@ namespace wpfdialogs
                 {
                     image.Stretch = new_image.Stretch = Stretch.Uniform;
                 }
-                image.Width = p_width;
-                image.Height = p_height;
-                p_draw_area.Children.Add( image );
-                image.SetValue( Canvas.TopProperty, (double) p_pict_y );
-                image.SetValue( Canvas.LeftProperty, (double) p_pict_x );
+                new_image.Width = p_width;
+                new_image.Height = p_height;
+                p_draw_area.Children.Add( new_image );
+                new_image.SetValue( Canvas.TopProperty, (double) p_pict_y );
+                new_image.SetValue( Canvas.LeftProperty, (double) p_pict_x );
             }
         }
         return true;
