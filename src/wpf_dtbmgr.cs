@@ -119,7 +119,7 @@ namespace wpfdialogs
 
     private void set_object_for_handle( int p_object_id, object p_object )
     {
-        int object_index = p_object_id & 0xFFFF;
+        int object_index = p_object_id;
         if( object_index <= 0 )
         {
             return;
