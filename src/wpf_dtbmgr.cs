@@ -3421,7 +3421,10 @@ namespace wpfdialogs
             }
 
             Style text_align_style = null;
-            ResourceDictionary merged_dictionary = data_grid_data.m_wpf_dlg_resource.m_wpf_window.Resources;
+            //  A retargeted dialog has no window: its target control holds the resources.
+            ResourceDictionary merged_dictionary = data_grid_data.m_wpf_dlg_resource.m_wpf_window != null
+                ? data_grid_data.m_wpf_dlg_resource.m_wpf_window.Resources
+                : data_grid_data.m_wpf_dlg_resource.m_retarget_control.Resources;
             if( merged_dictionary != null && merged_dictionary.MergedDictionaries != null )
             {
                 foreach( ResourceDictionary dictionary in merged_dictionary.MergedDictionaries )
