@@ -2321,7 +2321,7 @@ namespace wpfdialogs
     public void set_window_icon( int p_dialog_resource_id, string p_icon_name )
     {
         Wpf_dialog_resource dialog_resource = (Wpf_dialog_resource) get_object_for_handle( p_dialog_resource_id );
-        if( dialog_resource != null )
+        if( dialog_resource != null && dialog_resource.m_wpf_window != null )
         {
             using( Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream( m_dialog_namespace + "." + p_icon_name + ".ico" ) )
             {
