@@ -4542,7 +4542,7 @@ namespace wpfdialogs
     public int set_fullscreen( int p_dialog_resource_id, string p_monitor_name )
     {
         Wpf_dialog_resource dialog_resource = (Wpf_dialog_resource) get_object_for_handle( p_dialog_resource_id );
-        if( dialog_resource != null )
+        if( dialog_resource != null && dialog_resource.m_wpf_window != null )
         {
             foreach( System.Windows.Forms.Screen monitor in System.Windows.Forms.Screen.AllScreens )
             {
@@ -4687,7 +4687,7 @@ namespace wpfdialogs
     public void set_window_top_most( int p_dialog_resource_id, bool p_top_most )
     {
         Wpf_dialog_resource dialog_resource = (Wpf_dialog_resource) get_object_for_handle( p_dialog_resource_id );
-        if( dialog_resource != null )
+        if( dialog_resource != null && dialog_resource.m_wpf_window != null )
         {
             dialog_resource.m_wpf_window.Topmost = p_top_most;
         }
@@ -4696,7 +4696,7 @@ namespace wpfdialogs
     public void bring_window_to_foreground( int p_dialog_resource_id )
     {
         Wpf_dialog_resource dialog_resource = (Wpf_dialog_resource) get_object_for_handle( p_dialog_resource_id );
-        if( dialog_resource != null )
+        if( dialog_resource != null && dialog_resource.m_wpf_window != null )
         {
             dialog_resource.m_wpf_window.WindowState = WindowState.Normal;
             dialog_resource.m_wpf_window.Activate();
