@@ -25,7 +25,10 @@ namespace wpfdialogs
 	private float m_scale_y;
 	private uint m_font_offset;
 	private bool m_init_gl_lists = true;
-	private Win32.WNDCLASS m_wnd_class;
+	/// <summary>
+	/// Static, so its window procedure delegate lives as long as the process-wide class that calls it.
+	/// </summary>
+	private static Win32.WNDCLASS m_wnd_class;
 	private IntPtr m_last_focus = IntPtr.Zero;
 	private UIElement m_last_ui_elem_focus = null;
 	
@@ -76,7 +79,7 @@ namespace wpfdialogs
 		m_dialog_resource = p_dialog_resource;
 	}
 	//========================================
-	private IntPtr OpenGLHwndWindowProc(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+	private static IntPtr OpenGLHwndWindowProc(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
 	{
 		return Win32.DefWindowProcW(hWnd, msg, wParam, lParam);
 	}
