@@ -328,6 +328,13 @@ namespace wpfdialogs
 	//========================================
 	protected override void DestroyWindowCore(HandleRef hwnd) 
 	{
+		// The context and its font lists go with the window; a rebuilt window makes new ones.
+		if ( m_hRC != IntPtr.Zero )
+		{
+			opengl32.wglDeleteContext(m_hRC);
+			m_hRC = IntPtr.Zero;
+			m_init_gl_lists = true;
+		}
 		Win32.DestroyWindow(hwnd.Handle);
 	}
 	//========================================

@@ -81,6 +81,9 @@ public static class opengl32
 
 	[DllImport("opengl32.dll", SetLastError=true)]
 	public static extern int wglMakeCurrent(IntPtr hdc, IntPtr hrc);
+
+	[DllImport("opengl32.dll", SetLastError=true)]
+	public static extern int wglDeleteContext(IntPtr hrc);
 	
 	
 	[DllImport("opengl32.dll", EntryPoint="glBlendFunc")]
