@@ -360,8 +360,8 @@ namespace wpfdialogs
 			opengl32.glNewList(1, opengl32.GL_COMPILE_AND_EXECUTE);
 			opengl32.glEndList();/* Make sure lists are created */
 		
-			m_font_offset = opengl32.glGenLists(128);
-			opengl32.glDeleteLists(m_font_offset, 256);
+			// Reserves one list per glyph below; they are freed with the context.
+			m_font_offset = opengl32.glGenLists(255);
 		
 			// The glyph bitmaps are taken from whichever font is selected into the DC.
 			Gdi32.SelectObject(m_hDC, Gdi32.GetStockObject(Gdi32.StockObjects.DEFAULT_GUI_FONT));
