@@ -2260,7 +2260,7 @@ namespace wpfdialogs
         // The height in the parameter is given in pixels; WPF font sizes are in
         // device independent units, so the height is scaled.
 
-        double desired_point_size = p_font_height * 0.8;
+        double desired_point_size = p_font_height * Constants.FONT_HEIGHT_FACTOR;
         Control control = p_dlg_control as Control;
         if( control != null )
         {
@@ -2697,7 +2697,7 @@ namespace wpfdialogs
 
     public bool get_text_size( int p_drawing_area_id, int p_font_height, string p_text, out int p_size_x, out int p_size_y )
     {
-        double desired_point_size = p_font_height * 0.8;
+        double desired_point_size = p_font_height * Constants.FONT_HEIGHT_FACTOR;
         if( desired_point_size <= 0 )
         {
             p_size_x = 0;
@@ -5046,7 +5046,7 @@ namespace wpfdialogs
         private void draw_area_add_text( DrawingContext p_drawing_context, double p_text_x, double p_text_y,
                                          double p_font_height, string p_text, int p_alignment )
         {
-            double desired_point_size = p_font_height * 0.8;
+            double desired_point_size = p_font_height * Constants.FONT_HEIGHT_FACTOR;
             if( desired_point_size <= 0 )
             {
                 return;
