@@ -236,7 +236,7 @@ namespace wpfdialogs
 			// context each frame.
 			opengl32.glPolygonMode(opengl32.GL_FRONT, opengl32.GL_FILL);
 			opengl32.glPolygonMode(opengl32.GL_BACK, opengl32.GL_FILL);
-			opengl32.glEnable(opengl32.CULL_FACE);
+			opengl32.glEnable(opengl32.GL_CULL_FACE);
 			opengl32.glDrawBuffer(opengl32.GL_BACK);
 			opengl32.glEnable(opengl32.GL_BLEND);
 			opengl32.glEnable(opengl32.GL_DEPTH_TEST);

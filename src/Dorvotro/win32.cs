@@ -13,10 +13,6 @@ using Dorvotro;
 public static class opengl32
 {
 	public const string LIBNAME = "opengl32.dll";
-	/// <summary>
-	/// Same value as GL_CULL_FACE.
-	/// </summary>
-	public const uint CULL_FACE = 0x0B44;
 	public const uint  GL_FRONT               =     0x0404;
 	public const uint  GL_BACK                =     0x0405;
 	public const uint GL_BLEND = 0x0BE2;               /* GetTarget */
