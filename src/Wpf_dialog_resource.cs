@@ -309,8 +309,8 @@ namespace wpfdialogs
 
                 // The environment is created synchronously. The control finishes initializing
                 // later, and webview2_init_complete picks that up.
-                CoreWebView2Environment webview2_something = CoreWebView2Environment.CreateAsync(null, user_data_folder, null).Result;
-                webview2.EnsureCoreWebView2Async(webview2_something);
+                CoreWebView2Environment webview2_environment = CoreWebView2Environment.CreateAsync(null, user_data_folder, null).Result;
+                webview2.EnsureCoreWebView2Async(webview2_environment);
             }
 
             Shape shape = p_element as Shape;
@@ -598,10 +598,9 @@ namespace wpfdialogs
 
         public IntPtr opengl_draw_area_msg_hook(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled, OpenGLHwnd ogl_hwnd)
         {
-            FrameworkElement fw_opengl_draw_area = ogl_hwnd;
-            if (m_event_callback != null && fw_opengl_draw_area != null && fw_opengl_draw_area.Tag != null)
+            if (m_event_callback != null && ogl_hwnd != null && ogl_hwnd.Tag != null)
             {
-                Dlgmgr_tag_data tag_data = (Dlgmgr_tag_data)fw_opengl_draw_area.Tag;
+                Dlgmgr_tag_data tag_data = (Dlgmgr_tag_data)ogl_hwnd.Tag;
 
                 if (msg == Win32.WM_LBUTTONDOWN)
                 {
@@ -628,18 +627,18 @@ namespace wpfdialogs
                     // pair from its two shorts gives back the low 32 bits unchanged. For example,
                     // a wParam of 0xFF880000 (delta -120, no keys) splits into 0 and -120 and
                     // packs back to 0xFF880000. So the host gets wParam as the first value and
-                    // lParam as the second, whatever the local names say.
+                    // lParam as the second.
                     int wparam_low = unchecked((int)wParam.ToInt64());
                     int lparam_low = unchecked((int)lParam.ToInt64());
-                    short xunk = (short)((wparam_low) & 0xFFFF);
-                    short yunk = (short)((wparam_low >> 16) & 0xFFFF);
-                    short x = (short)((lparam_low) & 0xFFFF);
-                    short y = (short)((lparam_low >> 16) & 0xFFFF);
+                    short key_state = (short)((wparam_low) & 0xFFFF);
+                    short wheel_delta = (short)((wparam_low >> 16) & 0xFFFF);
+                    short mouse_x = (short)((lparam_low) & 0xFFFF);
+                    short mouse_y = (short)((lparam_low >> 16) & 0xFFFF);
 
-                    int mouse_xy = (xunk & 0xFFFF) | (yunk << 16);
-                    int nScrollCode = (x & 0xFFFF) | (y << 16);
+                    int keys_and_delta = (key_state & 0xFFFF) | (wheel_delta << 16);
+                    int mouse_xy = (mouse_x & 0xFFFF) | (mouse_y << 16);
 
-                    m_event_callback(m_event_callback_ctx, Wpf_events.k_opengl_mouse_wheel, tag_data.m_user_data, mouse_xy, nScrollCode);
+                    m_event_callback(m_event_callback_ctx, Wpf_events.k_opengl_mouse_wheel, tag_data.m_user_data, keys_and_delta, mouse_xy);
                     handled = true;
                 }
                 else if (msg == Win32.WM_KEYDOWN)
@@ -987,19 +986,19 @@ namespace wpfdialogs
                     {
                         // The selected tab's numeric help id is tried first, then the ID_HELP
                         // button's tag. If neither parses, 0 is sent as the payload.
-                        int ref_string = 0;
+                        int help_id = 0;
                         string tab_help_id = get_tab_help_id(false);
                         if (tab_help_id != null)
                         {
-                            int.TryParse (tab_help_id, out ref_string);
+                            int.TryParse (tab_help_id, out help_id);
                         }
 
-                        if (ref_string == 0 && m_help_string != null)
+                        if (help_id == 0 && m_help_string != null)
                         {
-                            int.TryParse (m_help_string, out ref_string);
+                            int.TryParse (m_help_string, out help_id);
                         }
 
-                        m_event_callback(m_event_callback_ctx, Wpf_events.k_help_requested, new IntPtr(ref_string), 0, 0);
+                        m_event_callback(m_event_callback_ctx, Wpf_events.k_help_requested, new IntPtr(help_id), 0, 0);
                     }
                     else
                     {
@@ -1610,12 +1609,12 @@ namespace wpfdialogs
                 if (p_info.m_control_name_map != null)
                 {
                     m_retarget_name_map = p_info.m_control_name_map;
-                    foreach (KeyValuePair<string, object> p in p_info.m_control_name_map)
+                    foreach (KeyValuePair<string, object> map_entry in p_info.m_control_name_map)
                     {
-                        FrameworkElement p_content = p.Value as FrameworkElement;
-                        if (p_content != null)
+                        FrameworkElement mapped_element = map_entry.Value as FrameworkElement;
+                        if (mapped_element != null)
                         {
-                            wire_events(p_content);
+                            wire_events(mapped_element);
                         }
                     }
                 }
