@@ -3317,8 +3317,8 @@ namespace wpfdialogs
         if( param_rows.Length > 2 ) { colors_bg = param_rows[ 2 ]; }
         if( param_rows.Length > 3 ) { colors_sel_bg = param_rows[ 3 ]; }
         if( param_rows.Length > 4 ) { colors_font_info = param_rows[ 4 ]; }
-        Brush default_cell_bg = SystemColors.ControlTextBrush;
-        Brush default_cell_fg = SystemColors.HighlightTextBrush;
+        Brush default_cell_fg = SystemColors.ControlTextBrush;
+        Brush default_cell_fg_sel = SystemColors.HighlightTextBrush;
 
         bool use_alternating_brush = false;
 
@@ -3327,7 +3327,7 @@ namespace wpfdialogs
             Dlgmgr_common.gen_column_brushes( colors_fg,
                 grid_columns.Count,
                 data_grid_data.m_row_dependent_foreground,
-                ref data_grid_data.m_default_row_colors, default_cell_bg );
+                ref data_grid_data.m_default_row_colors, default_cell_fg );
 
             if( data_grid_data.m_default_row_colors != null )
             {
@@ -3340,7 +3340,7 @@ namespace wpfdialogs
         {
             Dlgmgr_common.gen_column_brushes( colors_sel_fg,
                 grid_columns.Count, use_alternating_brush,
-                ref data_grid_data.m_default_row_colors_sel, default_cell_fg );
+                ref data_grid_data.m_default_row_colors_sel, default_cell_fg_sel );
 
             if( data_grid_data.m_default_row_colors_sel != null )
             {
