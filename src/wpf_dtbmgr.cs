@@ -117,18 +117,17 @@ namespace wpfdialogs
         return m_object_array[ p_object_handle - 1 ];
     }
 
-    private void set_object_for_handle( int p_object_id, object p_object )
+    private void set_object_for_handle( int p_object_handle, object p_object )
     {
-        int object_index = p_object_id;
-        if( object_index <= 0 )
+        if( p_object_handle <= 0 )
         {
             return;
         }
-        if( object_index > m_object_array.Count )
+        if( p_object_handle > m_object_array.Count )
         {
             return;
         }
-        m_object_array[ object_index -1] = p_object;
+        m_object_array[ p_object_handle - 1 ] = p_object;
     }
 
     public static Context_menu_state get_ctx_menu_state( ContextMenu p_context_menu )
@@ -754,8 +753,7 @@ namespace wpfdialogs
         if( p_add_name && m_debug_show_dialogname )
         {
             string dialog_name = p_dialog.ToString();
-            string dialog_namespace;
-            dialog_title = dialog_title + " [" + dialog_name.Replace( dialog_namespace = m_dialog_namespace + ".", "" ) + "]";
+            dialog_title = dialog_title + " [" + dialog_name.Replace( m_dialog_namespace + ".", "" ) + "]";
         }
 
         if( dialog_title is string )
@@ -1412,17 +1410,16 @@ namespace wpfdialogs
         int control_id = 0;
         if( matching_child != null )
         {
-            FrameworkElement matching_ctl = matching_child;
-            if( matching_ctl.Tag == null )
+            if( matching_child.Tag == null )
             {
-                Dlgmgr_tag_data w_tag_data = create_tag_data( matching_ctl ) as Dlgmgr_tag_data;
+                Dlgmgr_tag_data w_tag_data = create_tag_data( matching_child ) as Dlgmgr_tag_data;
                 w_tag_data.m_wpf_dlg_resource = dialog_resource;
-                control_id = new_handle_for_object( matching_ctl );
+                control_id = new_handle_for_object( matching_child );
                 w_tag_data.m_control_id = control_id;
             }
             else
             {
-                Dlgmgr_tag_data w_tag_data = (Dlgmgr_tag_data) matching_ctl.Tag;
+                Dlgmgr_tag_data w_tag_data = (Dlgmgr_tag_data) matching_child.Tag;
                 control_id = w_tag_data.m_control_id;
             }
         }
@@ -1854,7 +1851,7 @@ namespace wpfdialogs
             {
                 Wpf_dialog_resource dialog_resource = extension.m_wpf_dlg_resource;
 
-                ContextMenu menu = dlg_control.ContextMenu as ContextMenu;
+                ContextMenu menu = dlg_control.ContextMenu;
                 if( menu != null )
                 {
                     Context_menu_state menu_state = get_ctx_menu_state( menu );
@@ -1870,7 +1867,7 @@ namespace wpfdialogs
                             return;
                         }
                         set_control_context_menu( p_dlg_control_id, p_ctx_menu_name );
-                        menu = dlg_control.ContextMenu as ContextMenu;
+                        menu = dlg_control.ContextMenu;
                     }
                 }
                 else
@@ -1880,7 +1877,7 @@ namespace wpfdialogs
                         return;
                     }
                     set_control_context_menu( p_dlg_control_id, p_ctx_menu_name );
-                    menu = dlg_control.ContextMenu as ContextMenu;
+                    menu = dlg_control.ContextMenu;
                 }
                 if( menu != null )
                 {
@@ -2311,8 +2308,7 @@ namespace wpfdialogs
             if( m_debug_show_dialogname )
             {
                 string dialog_name = dialog_resource.m_wpf_window.ToString();
-                string dialog_namespace;
-                dialog_resource.m_wpf_window.Title += " [" + dialog_name.Replace( dialog_namespace = m_dialog_namespace + ".", "" ) + "]";
+                dialog_resource.m_wpf_window.Title += " [" + dialog_name.Replace( m_dialog_namespace + ".", "" ) + "]";
 
             }
         }
@@ -2989,23 +2985,21 @@ namespace wpfdialogs
 
     private void reset_combobox( ComboBox p_combo_box )
     {
-        ComboBox combo_box = p_combo_box;
-        if( combo_box != null )
+        if( p_combo_box != null )
         {
-            Dlgmgr_tag_data extension = (Dlgmgr_tag_data) combo_box.Tag;
+            Dlgmgr_tag_data extension = (Dlgmgr_tag_data) p_combo_box.Tag;
             extension.m_ignore_selection_changes = true;
-            combo_box.Items.Clear();
+            p_combo_box.Items.Clear();
             extension.m_ignore_selection_changes = false;
         }
     }
 
     private void reset_items_control( ItemsControl p_items_control )
     {
-        ItemsControl items_control = p_items_control;
-        if( items_control != null )
+        if( p_items_control != null )
         {
-            items_control.ItemsSource = null;
-            items_control.ItemsSource = new System.Collections.ObjectModel.ObservableCollection<String>();
+            p_items_control.ItemsSource = null;
+            p_items_control.ItemsSource = new System.Collections.ObjectModel.ObservableCollection<String>();
         }
     }
 
