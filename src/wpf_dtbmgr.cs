@@ -188,10 +188,10 @@ namespace wpfdialogs
                         ContentControl content_control = p_element as ContentControl;
                         if( content_control != null )
                         {
-                            TextBlock text_block_1 = content_control.Content as TextBlock;
-                            if( text_block_1 != null )
+                            TextBlock content_text_block = content_control.Content as TextBlock;
+                            if( content_text_block != null )
                             {
-                                text_block_1.Text = p_text;
+                                content_text_block.Text = p_text;
                                 return true;
                             }
                             AccessText access_text_ctrl = content_control.Content as AccessText;
@@ -217,10 +217,10 @@ namespace wpfdialogs
                             }
                             else
                             {
-                                AccessText access_text_ctrl_1 = p_element as AccessText;
-                                if( access_text_ctrl_1 != null )
+                                AccessText access_text_ctrl = p_element as AccessText;
+                                if( access_text_ctrl != null )
                                 {
-                                    access_text_ctrl_1.Text = p_text;
+                                    access_text_ctrl.Text = p_text;
                                     return true;
                                 }
                                 else
@@ -1736,10 +1736,10 @@ namespace wpfdialogs
                 if( p_other_dlg_control_id != 0 )
                 {
                     //  Set the other radio button in a group - this one gets the logical reverse of p_button_value
-                    FrameworkElement dlg_element_2 = (FrameworkElement )get_object_for_handle( p_other_dlg_control_id );
-                    if( dlg_element_2 != null && ( dlg_element_2 is ToggleButton ) )
+                    FrameworkElement other_dlg_control = (FrameworkElement )get_object_for_handle( p_other_dlg_control_id );
+                    if( other_dlg_control != null && ( other_dlg_control is ToggleButton ) )
                     {
-                        ((ToggleButton) dlg_element_2).IsChecked = ( p_button_value == 1 );
+                        ((ToggleButton) other_dlg_control).IsChecked = ( p_button_value == 1 );
                     }
                     toggle_control.IsChecked = ( p_button_value != 1 );
                 }
@@ -2953,7 +2953,7 @@ namespace wpfdialogs
         column.SortDirection =
             column.SortDirection == ListSortDirection.Ascending ? ListSortDirection.Descending : ListSortDirection.Ascending;
         ((ListCollectionView) CollectionViewSource.GetDefaultView(datagrid.ItemsSource)).CustomSort =
-            new MySort( datagrid, column, p_sort_cb, p_context );
+            new Datagrid_row_comparer( datagrid, column, p_sort_cb, p_context );
     }
 
     public void sort_datagrid( int p_dlg_control_id, int p_column, Datagrid_sort_cb p_sort_cb, IntPtr p_context )
@@ -5147,12 +5147,12 @@ namespace wpfdialogs
         }
     }
 
-    private class MySort : System.Collections.IComparer
+    private class Datagrid_row_comparer : System.Collections.IComparer
     {
         DataGrid m_datagrid;
         Datagrid_sort_cb m_sort_cb;
         IntPtr m_context;
-        public MySort( DataGrid p_datagrid, DataGridColumn p_column, Datagrid_sort_cb p_sort_cb, IntPtr p_context )
+        public Datagrid_row_comparer( DataGrid p_datagrid, DataGridColumn p_column, Datagrid_sort_cb p_sort_cb, IntPtr p_context )
         {
             m_datagrid = p_datagrid;
             m_sort_cb = p_sort_cb;
