@@ -748,8 +748,8 @@ using Dorvotro;
             ObservableCollection<System.Windows.Controls.DataGridColumn> columns;
             int columns_count;
             string[] parsed_text_column;
-            string[] text_c;
-            Data_grid_row i = null;
+            string[] row_strings;
+            Data_grid_row row = null;
 
             tag_data = p_datagrid.Tag as Datagrid_tag_data;
             if (tag_data == null)
@@ -758,64 +758,64 @@ using Dorvotro;
             columns = p_datagrid.Columns;
             columns_count = columns.Count;
                 
-            text_c = new string[columns_count];
+            row_strings = new string[columns_count];
             parsed_text_column = p_row_text.Split(new char[]{'\u000C'});
-            i = new Data_grid_row();
+            row = new Data_grid_row();
             
             for (int n=0; n < Math.Min(columns_count,parsed_text_column.Length); ++n)
             {
-                text_c[n] = parsed_text_column[n];
+                row_strings[n] = parsed_text_column[n];
             }
             // Flag 2 enables icon colours packed as 0xBBGGRR. For example, 0x0000FF gives red 255.
             // Flag 4 adds the second colour, and when it is absent the second colour is white.
             if ((p_set_row_flags & 2) != 0)
             {
                 byte color_red_1,color_green_1,color_blue_1;
-                color_red_1 = (byte)(p_val_color_icon_1 & (byte)255);
-                color_green_1 = (byte)((p_val_color_icon_1 >> 8) & (byte)255);
-                color_blue_1 = (byte)((p_val_color_icon_1 >> 16) & (byte)255);
-                i.m_icon_1_color = new SolidColorBrush(Color.FromArgb(0xFF, color_red_1, color_green_1, color_blue_1));
+                color_red_1 = (byte)(p_val_color_icon_1 & 255);
+                color_green_1 = (byte)((p_val_color_icon_1 >> 8) & 255);
+                color_blue_1 = (byte)((p_val_color_icon_1 >> 16) & 255);
+                row.m_icon_1_color = new SolidColorBrush(Color.FromArgb(0xFF, color_red_1, color_green_1, color_blue_1));
                 if ((p_set_row_flags & 4) != 0)
                 {
                     byte color_red_2,color_green_2,color_blue_2;
-                    color_red_2 = (byte)(p_val_color_icon_2 & (byte)255);
-                    color_green_2 = (byte)((p_val_color_icon_2 >> 8) & (byte)255);
-                    color_blue_2 = (byte)((p_val_color_icon_2 >> 16) & (byte)255);
-                    i.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, color_red_2, color_green_2, color_blue_2));
+                    color_red_2 = (byte)(p_val_color_icon_2 & 255);
+                    color_green_2 = (byte)((p_val_color_icon_2 >> 8) & 255);
+                    color_blue_2 = (byte)((p_val_color_icon_2 >> 16) & 255);
+                    row.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, color_red_2, color_green_2, color_blue_2));
                 }
                 else
                 {
-                    i.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, 255, 255, 255));
+                    row.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, 255, 255, 255));
                 }
             }
             else
             {
-                i.m_icon_1_color = i.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, 255, 255, 255));
+                row.m_icon_1_color = row.m_icon_2_color = new SolidColorBrush(Color.FromArgb(0xFF, 255, 255, 255));
             }
-            i.m_row_strings = text_c;
-            i.m_dlgmgr_index = p_row_num;
-            i.m_row_colors = tag_data.m_default_row_colors;
-            i.m_row_colors_sel = tag_data.m_default_row_colors_sel;
-            i.m_row_back_colors = tag_data.m_default_row_back_colors;
-            i.m_row_back_colors_sel = tag_data.m_default_row_back_colors_sel;
-            i.m_row_font_weights = tag_data.m_default_row_font_weights;
+            row.m_row_strings = row_strings;
+            row.m_dlgmgr_index = p_row_num;
+            row.m_row_colors = tag_data.m_default_row_colors;
+            row.m_row_colors_sel = tag_data.m_default_row_colors_sel;
+            row.m_row_back_colors = tag_data.m_default_row_back_colors;
+            row.m_row_back_colors_sel = tag_data.m_default_row_back_colors_sel;
+            row.m_row_font_weights = tag_data.m_default_row_font_weights;
 
             // Only non-null overrides replace the defaults, so each colour group falls back on its
             // own.
             if (p_row_num == tag_data.m_next_row_number)
             {
                 if (tag_data.m_next_row_colors != null)
-                    i.m_row_colors = tag_data.m_next_row_colors;
+                    row.m_row_colors = tag_data.m_next_row_colors;
                 if (tag_data.m_next_row_colors_sel != null)
-                    i.m_row_colors_sel = tag_data.m_next_row_colors_sel;
+                    row.m_row_colors_sel = tag_data.m_next_row_colors_sel;
                 if (tag_data.m_next_row_back_colors != null)
-                    i.m_row_back_colors = tag_data.m_next_row_back_colors;
+                    row.m_row_back_colors = tag_data.m_next_row_back_colors;
                 if (tag_data.m_next_row_back_colors_sel != null)
-                    i.m_row_back_colors_sel = tag_data.m_next_row_back_colors_sel;
+                    row.m_row_back_colors_sel = tag_data.m_next_row_back_colors_sel;
                 if (tag_data.m_next_row_font_weights != null)
-                    i.m_row_font_weights = tag_data.m_next_row_font_weights;
+                    row.m_row_font_weights = tag_data.m_next_row_font_weights;
             }
-            return i;
+            return row;
         }
         
         // Parses draw command codes and runs array with data passed to it
@@ -825,7 +825,7 @@ using Dorvotro;
             // so a command that gives fewer numbers still sees the values left over from earlier
             // commands in the higher slots. data_index is never bounds-checked; a ninth number in
             // one command runs past the array.
-            double[] p_data_array = new double[8];
+            double[] number_stack = new double[8];
             int data_index = 0; // 0...7
             char command = ' ';
             string str_arg = "";
@@ -884,19 +884,19 @@ using Dorvotro;
                     {
                         if (multiply != 0) // after floating point
                         {
-                            p_data_array[data_index] += ((int)(c-'0'))/(double)(multiply);
+                            number_stack[data_index] += (c-'0')/multiply;
                             multiply *= 10;
                         }
                         else
                         {
-                            p_data_array[data_index] = (int)(c-'0') + 10*p_data_array[data_index];
+                            number_stack[data_index] = (c-'0') + 10*number_stack[data_index];
                         }
                     }
                     else
                     {
                         // The first digit overwrites the slot, so any earlier value left in it is
                         // discarded.
-                        p_data_array[data_index] = (int)(c-'0');
+                        number_stack[data_index] = c-'0';
                     }
                     had_digit = true;
                 }
@@ -907,11 +907,11 @@ using Dorvotro;
                     // the callback. The last number of a command is kept even though data_index is
                     // not advanced.
                     if (had_minus)
-                        p_data_array[data_index] *= -1;
+                        number_stack[data_index] *= -1;
                     // The space is the "no command yet" marker, so text before the first letter
                     // only fills the array and is never sent on its own.
                     if (command != ' ')
-                        p_draw_command(command,p_data_array,str_arg);
+                        p_draw_command(command,number_stack,str_arg);
                     command = c;
                     data_index = 0;
                     had_digit = false;
@@ -931,7 +931,7 @@ using Dorvotro;
                     multiply = 10;
                     if (!had_digit)
                     {
-                        p_data_array[data_index] = 0;
+                        number_stack[data_index] = 0;
                         had_digit = true;
                     }
                 }
@@ -941,7 +941,7 @@ using Dorvotro;
                     // digits were seen, so repeated separators do not leave empty slots. A lone
                     // '-' with no digits is dropped.
                     if (had_minus)
-                        p_data_array[data_index] *= -1;
+                        number_stack[data_index] *= -1;
                     if (had_digit)
                         data_index++;
                     had_digit = false;
@@ -952,9 +952,9 @@ using Dorvotro;
             // Sends the last command, which is not followed by a letter that would trigger the
             // send. Its last number ends here, so a pending sign applies to it as well.
             if (had_minus)
-                p_data_array[data_index] *= -1;
+                number_stack[data_index] *= -1;
             if (command != ' ')
-                p_draw_command(command,p_data_array,str_arg);
+                p_draw_command(command,number_stack,str_arg);
 
             // Always returns true. Malformed input gives odd numbers rather than a failure.
             return true;
