@@ -100,7 +100,7 @@ namespace wpfdialogs
 		if ( Win32.RegisterClassW(ref m_wnd_class) == 0 )
 		{
 			error = Marshal.GetLastWin32Error();
-			if (Marshal.GetLastWin32Error() == 1410 ) // 1410=ERROR_CLASS_ALREADY_EXISTS
+			if ( error == 1410 ) // 1410=ERROR_CLASS_ALREADY_EXISTS
 				error = 0;
 		}
 		
@@ -229,8 +229,8 @@ namespace wpfdialogs
 		if ( ok )
 		{			
 			// The scale is relative to 96 DPI; for example, 144 DPI gives 1.5.
-			m_scale_x = (float)Gdi32.GetDeviceCaps(hDC, (int)Gdi32.DeviceCap.LOGPIXELSX ) / 96.0f; 
-			m_scale_y = (float)Gdi32.GetDeviceCaps(hDC, (int)Gdi32.DeviceCap.LOGPIXELSY ) / 96.0f;
+			m_scale_x = Gdi32.GetDeviceCaps(hDC, (int)Gdi32.DeviceCap.LOGPIXELSX ) / 96.0f; 
+			m_scale_y = Gdi32.GetDeviceCaps(hDC, (int)Gdi32.DeviceCap.LOGPIXELSY ) / 96.0f;
 			
 			// This state belongs to m_hRC and persists, because start_draw rebinds the same
 			// context each frame.
@@ -316,10 +316,9 @@ namespace wpfdialogs
 	{
 		// When WPF tabs into the host and the surface has no focus yet, native focus is set
 		// directly.
-		IntPtr hwnd = m_hwndHost;
 		if( !this.HasFocusWithinCore() ) 
 		{
-			SetFocusOGLHwnd(hwnd);
+			SetFocusOGLHwnd(m_hwndHost);
 			return true;
 		}
 		return base.TabIntoCore(request); 
