@@ -2564,11 +2564,11 @@ namespace wpfdialogs
                 Image new_image = new Image() { Source = image.Source };
                 if( (p_flags & 0x1) == 0 )
                 {
-                    image.Stretch = new_image.Stretch = Stretch.Fill;
+                    new_image.Stretch = Stretch.Fill;
                 }
                 else
                 {
-                    image.Stretch = new_image.Stretch = Stretch.Uniform;
+                    new_image.Stretch = Stretch.Uniform;
                 }
                 new_image.Width = p_width;
                 new_image.Height = p_height;
